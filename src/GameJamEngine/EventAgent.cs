@@ -3,6 +3,340 @@ using System.Collections.Generic;
 
 namespace GameJamEngine
 {
+    /// <summary>
+    /// What GameEventCenter keeps: one agent per argument types, each with its own listeners by key.
+    /// </summary>
+    public interface IEventAgent
+    {
+    }
+
+    /// <summary>
+    /// Agents for events with no argument and with one, the same as the two-argument agent below.
+    /// </summary>
+    public class EventAgent : IEventAgent
+    {
+        private static EventAgent instance;
+        public static EventAgent Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new EventAgent();
+                    Singleton<GameEventCenter>.Instance.AddGameEventAgent(instance);
+                }
+                return instance;
+            }
+
+        }
+
+        Dictionary<string, EventDelegate> eventDic = new Dictionary<string, EventDelegate>();
+
+        EventAgent()
+        {
+
+        }
+
+        #region Invoke
+        public void Invoke(string key)
+        {
+            EventDelegate eventDelegate;
+            if (eventDic.TryGetValue(key, out eventDelegate))
+            {
+                eventDelegate.Invoke();
+            }
+        }
+        #endregion
+
+        #region Listener
+        public void AddListener(string key, Action action)
+        {
+            EventDelegate eventDelegate;
+            if (!eventDic.TryGetValue(key, out eventDelegate))
+            {
+                eventDelegate = new EventDelegate();
+                eventDic.Add(key, eventDelegate);
+            }
+            eventDelegate.Add(action);
+        }
+
+        public void RemoveListener(string key, Action action)
+        {
+            if (eventDic.TryGetValue(key, out EventDelegate eventDelegate))
+            {
+                eventDelegate.Remove(action);
+            }
+        }
+        public void RemoveListener(string key)
+        {
+            if (CheckHaveListener(key))
+            {
+                eventDic.Remove(key);
+            }
+        }
+        void RemoveListener(object pListener)
+        {
+            var dicEr = eventDic.GetEnumerator();
+            while (dicEr.MoveNext())
+            {
+                var kv = dicEr.Current;
+                kv.Value.Remove(pListener);
+            }
+        }
+        public bool CheckHaveListener(string key)
+        {
+            if (eventDic.TryGetValue(key, out EventDelegate award))
+            {
+                Delegate[] invokeArr = award.GetInvokArr();
+                if (invokeArr != null && invokeArr.Length > 0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        #endregion
+
+        class EventDelegate
+        {
+            Action action;
+            bool needUpdate;
+            Delegate[] delegateArr;
+
+            public void Add(Action pAction)
+            {
+                action -= pAction;
+                action += pAction;
+                needUpdate = true;
+            }
+
+            public void Remove(Action pAction)
+            {
+                action -= pAction;
+                needUpdate = true;
+            }
+            public void Remove(object pListener)
+            {
+                CheckUpdate();
+                if (delegateArr == null)
+                {
+                    return;
+                }
+                for (int i = 0; i < delegateArr.Length; i++)
+                {
+                    Delegate del = delegateArr[i];
+                    if (del.Target == pListener)
+                    {
+                        Remove(del as Action);
+                    }
+                }
+            }
+
+            public void Invoke()
+            {
+                if (action == null)
+                {
+                    return;
+                }
+
+                CheckUpdate();
+
+                if (delegateArr == null)
+                {
+                    return;
+                }
+
+                for (int i = 0; i < delegateArr.Length; i++)
+                {
+                    (delegateArr[i] as Action)();
+                }
+            }
+            public Delegate[] GetInvokArr()
+            {
+                CheckUpdate();
+                return delegateArr;
+            }
+            void CheckUpdate()
+            {
+                if (needUpdate)
+                {
+                    needUpdate = false;
+                    if (action != null)
+                    {
+                        delegateArr = action.GetInvocationList();
+                    }
+                    else
+                    {
+                        delegateArr = null;
+                    }
+                }
+            }
+        }
+    }
+
+    public class EventAgent<T> : IEventAgent
+    {
+        private static EventAgent<T> instance;
+        public static EventAgent<T> Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new EventAgent<T>();
+                    Singleton<GameEventCenter>.Instance.AddGameEventAgent(instance);
+                }
+                return instance;
+            }
+
+        }
+
+        Dictionary<string, EventDelegate> eventDic = new Dictionary<string, EventDelegate>();
+
+        EventAgent()
+        {
+
+        }
+
+        #region Invoke
+        public void Invoke(string key, T param)
+        {
+            EventDelegate eventDelegate;
+            if (eventDic.TryGetValue(key, out eventDelegate))
+            {
+                eventDelegate.Invoke(param);
+            }
+        }
+        #endregion
+
+        #region Listener
+        public void AddListener(string key, Action<T> action)
+        {
+            EventDelegate eventDelegate;
+            if (!eventDic.TryGetValue(key, out eventDelegate))
+            {
+                eventDelegate = new EventDelegate();
+                eventDic.Add(key, eventDelegate);
+            }
+            eventDelegate.Add(action);
+        }
+
+        public void RemoveListener(string key, Action<T> action)
+        {
+            if (eventDic.TryGetValue(key, out EventDelegate eventDelegate))
+            {
+                eventDelegate.Remove(action);
+            }
+        }
+        public void RemoveListener(string key)
+        {
+            if (CheckHaveListener(key))
+            {
+                eventDic.Remove(key);
+            }
+        }
+        void RemoveListener(object pListener)
+        {
+            var dicEr = eventDic.GetEnumerator();
+            while (dicEr.MoveNext())
+            {
+                var kv = dicEr.Current;
+                kv.Value.Remove(pListener);
+            }
+        }
+        public bool CheckHaveListener(string key)
+        {
+            if (eventDic.TryGetValue(key, out EventDelegate award))
+            {
+                Delegate[] invokeArr = award.GetInvokArr();
+                if (invokeArr != null && invokeArr.Length > 0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        #endregion
+
+        class EventDelegate
+        {
+            Action<T> action;
+            bool needUpdate;
+            Delegate[] delegateArr;
+
+            public void Add(Action<T> pAction)
+            {
+                action -= pAction;
+                action += pAction;
+                needUpdate = true;
+            }
+
+            public void Remove(Action<T> pAction)
+            {
+                action -= pAction;
+                needUpdate = true;
+            }
+            public void Remove(object pListener)
+            {
+                CheckUpdate();
+                if (delegateArr == null)
+                {
+                    return;
+                }
+                for (int i = 0; i < delegateArr.Length; i++)
+                {
+                    Delegate del = delegateArr[i];
+                    if (del.Target == pListener)
+                    {
+                        Remove(del as Action<T>);
+                    }
+                }
+            }
+
+            public void Invoke(T param)
+            {
+                if (action == null)
+                {
+                    return;
+                }
+
+                CheckUpdate();
+
+                if (delegateArr == null)
+                {
+                    return;
+                }
+
+                for (int i = 0; i < delegateArr.Length; i++)
+                {
+                    (delegateArr[i] as Action<T>)(param);
+                }
+            }
+            public Delegate[] GetInvokArr()
+            {
+                CheckUpdate();
+                return delegateArr;
+            }
+            void CheckUpdate()
+            {
+                if (needUpdate)
+                {
+                    needUpdate = false;
+                    if (action != null)
+                    {
+                        delegateArr = action.GetInvocationList();
+                    }
+                    else
+                    {
+                        delegateArr = null;
+                    }
+                }
+            }
+        }
+    }
+
     // 基于委托的事件通信系统
     public class EventAgent<T1, T2> : IEventAgent
     {
