@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using GameJamEngine;
+using SimpleJSON;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static state.
@@ -45,5 +47,21 @@ public abstract class World : IDisposable
             Thread.Sleep(1);
         }
         Assert.True(done());
+    }
+
+    protected static cfg.Tables Tables(string global = "[]", string npc = "[]", string dialog = "[]") =>
+        new cfg.Tables(file => JSON.Parse(file == "table_tbglobalstatic" ? global : file == "table_tbnpc" ? npc : dialog));
+
+    /// <summary>The screen mask as the first scene holds it, with audio set up.</summary>
+    protected static RCanvasController Mask()
+    {
+        Singleton<AudioManager>.Instance.Setup();
+        RCanvasController mask = Make<RCanvasController>("RCanvas", false);
+        mask.gameObject.AddComponent<Animator>();
+        mask.bg = mask.gameObject.AddComponent<Image>();
+        mask.maskSound = new AudioClip { name = "Mask" };
+        mask.noMaskSound = new AudioClip { name = "NoMask" };
+        mask.gameObject.SetActive(true);
+        return mask;
     }
 }
