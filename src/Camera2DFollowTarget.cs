@@ -17,7 +17,7 @@ public class Camera2DFollowTarget : MonoBehaviour
         if (Target != null)
         { 
             // Snap on retarget instead of gliding from the old spot.
-            this.transform.position = Target.position; 
+            this.transform.position = Target.position + Offset; 
         }
     }
 

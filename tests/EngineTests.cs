@@ -58,6 +58,7 @@ public class EngineTests : World
             first++;
             GameEventCenter.RemoveListener(hit, secondListener);
             GameEventCenter.AddListener(hit, lateListener);
+            GameEventCenter.CheckHaveListen(hit);
         };
         GameEventCenter.AddListener(hit, firstListener);
         GameEventCenter.AddListener(hit, firstListener);
@@ -73,6 +74,21 @@ public class EngineTests : World
         Assert.False(GameEventCenter.CheckHaveListen(hit));
         GameEventCenter.SendEvent(hit, "c");
         Assert.Equal((2, 1, 1), (first, second, late));
+
+        var pair = new GameEvent.Event<int, int>("Pair");
+        string heard = "";
+        Action<int, int> b = (x, y) => heard += "b";
+        Action<int, int> a = (x, y) =>
+        {
+            heard += "a";
+            GameEventCenter.RemoveListener(pair, b);
+            GameEventCenter.CheckHaveListen(pair);
+        };
+        GameEventCenter.AddListener(pair, a);
+        GameEventCenter.AddListener(pair, b);
+        GameEventCenter.SendEvent(pair, 1, 2);
+        GameEventCenter.SendEvent(pair, 1, 2);
+        Assert.Equal("aba", heard);
     }
 
     [Fact]

@@ -85,9 +85,10 @@ namespace GameJamEngine
                     return;
                 }
 
-                for (int i = 0; i < this.delegateArr.Length; i++)
+                Delegate[] invokeArr = this.delegateArr;
+                for (int i = 0; i < invokeArr.Length; i++)
                 {
-                    (this.delegateArr[i] as Action<T1,T2,T3>)(param1,param2,param3);
+                    (invokeArr[i] as Action<T1,T2,T3>)(param1,param2,param3);
                 }
             }
 
@@ -267,9 +268,10 @@ namespace GameJamEngine
                     return;
                 }
 
-                for (int i = 0; i < this.delegateArr.Length; i++)
+                Delegate[] invokeArr = this.delegateArr;
+                for (int i = 0; i < invokeArr.Length; i++)
                 {
-                    (this.delegateArr[i] as Action<T1,T2,T3,T4>)(param1,param2,param3,param4);
+                    (invokeArr[i] as Action<T1,T2,T3,T4>)(param1,param2,param3,param4);
                 }
             }
 

@@ -147,9 +147,10 @@ namespace GameJamEngine
                     return;
                 }
 
-                for (int i = 0; i < delegateArr.Length; i++)
+                Delegate[] invokeArr = delegateArr;
+                for (int i = 0; i < invokeArr.Length; i++)
                 {
-                    (delegateArr[i] as Action)();
+                    (invokeArr[i] as Action)();
                 }
             }
             public Delegate[] GetInvokArr()
@@ -309,9 +310,10 @@ namespace GameJamEngine
                     return;
                 }
 
-                for (int i = 0; i < delegateArr.Length; i++)
+                Delegate[] invokeArr = delegateArr;
+                for (int i = 0; i < invokeArr.Length; i++)
                 {
-                    (delegateArr[i] as Action<T>)(param);
+                    (invokeArr[i] as Action<T>)(param);
                 }
             }
             public Delegate[] GetInvokArr()
@@ -491,9 +493,10 @@ namespace GameJamEngine
                 // Iterates a cached snapshot of the invocation list, so handlers added or removed
                 // during this call take effect only from the next call, after CheckUpdate rebuilds
                 // the array.
-                for (int i = 0; i < delegateArr.Length; i++)
+                Delegate[] invokeArr = delegateArr;
+                for (int i = 0; i < invokeArr.Length; i++)
                 {
-                    (delegateArr[i] as Action<T1, T2>)(param1, param2);
+                    (invokeArr[i] as Action<T1, T2>)(param1, param2);
                 }
             }
             public Delegate[] GetInvokArr()
