@@ -85,9 +85,9 @@ namespace GameJamEngine
         }
         public bool CheckHaveListener(string key)
         {
-            if (eventDic.TryGetValue(key, out EventDelegate award))
+            if (eventDic.TryGetValue(key, out EventDelegate eventDelegate))
             {
-                Delegate[] invokeArr = award.GetInvokArr();
+                Delegate[] invokeArr = eventDelegate.GetInvokArr();
                 if (invokeArr != null && invokeArr.Length > 0)
                 {
                     return true;
@@ -248,9 +248,9 @@ namespace GameJamEngine
         }
         public bool CheckHaveListener(string key)
         {
-            if (eventDic.TryGetValue(key, out EventDelegate award))
+            if (eventDic.TryGetValue(key, out EventDelegate eventDelegate))
             {
-                Delegate[] invokeArr = award.GetInvokArr();
+                Delegate[] invokeArr = eventDelegate.GetInvokArr();
                 if (invokeArr != null && invokeArr.Length > 0)
                 {
                     return true;
@@ -418,10 +418,10 @@ namespace GameJamEngine
         }
         public bool CheckHaveListener(string key)
         {
-            if (eventDic.TryGetValue(key, out EventDelegate award))
+            if (eventDic.TryGetValue(key, out EventDelegate eventDelegate))
             {
                 // Null or empty means every handler under this key has been removed.
-                Delegate[] invokeArr = award.GetInvokArr();
+                Delegate[] invokeArr = eventDelegate.GetInvokArr();
                 if (invokeArr != null && invokeArr.Length > 0)
                 {
                     return true;

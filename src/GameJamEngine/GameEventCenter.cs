@@ -18,9 +18,9 @@ namespace GameJamEngine
         /// </summary>
         private List<IEventAgent> eventAgentList = new List<IEventAgent>(40);
 
-        public void AddGameEventAgent(IEventAgent age)
+        public void AddGameEventAgent(IEventAgent agent)
         {
-            eventAgentList.Add(age);
+            eventAgentList.Add(agent);
         }
 
 

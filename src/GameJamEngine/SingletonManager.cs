@@ -13,14 +13,14 @@ namespace GameJamEngine
         static List<ISingleton> _singletonList;
         static Dictionary<string, GameObject> _gameObjects;
 
-        public static void Retain(ISingleton go)
+        public static void Retain(ISingleton singleton)
         {
             if (_singletonList == null)
             {
                 _singletonList = new List<ISingleton>();
             }
 
-            _singletonList.Add(go);
+            _singletonList.Add(singleton);
         }
 
         public static void Retain(GameObject go)
@@ -54,10 +54,10 @@ namespace GameJamEngine
             }
         }
 
-        public static void Release(ISingleton go)
+        public static void Release(ISingleton singleton)
         {
-            if (_singletonList != null && _singletonList.Contains(go))
-                _singletonList.Remove(go);
+            if (_singletonList != null && _singletonList.Contains(singleton))
+                _singletonList.Remove(singleton);
         }
 
         public static void ReleaseAll()
