@@ -12,14 +12,12 @@ public class AboutPanelUI : BasePanelUI
         {
             // Texts come from the first row of TbGlobalStatic, so DataCache must be set up before
             // this panel wakes.
-            string str = DataCache.tables.TbGlobalStatic.DataList[0].ABOUTDESC;
-            descLabel.text = str;
+            descLabel.text = DataCache.tables.TbGlobalStatic.DataList[0].ABOUTDESC;
         }
 
         if (versionLabel != null)
         {
-            string str = DataCache.tables.TbGlobalStatic.DataList[0].ABOUTVERSIONLOG;
-            versionLabel.text = str;
+            versionLabel.text = DataCache.tables.TbGlobalStatic.DataList[0].ABOUTVERSIONLOG;
         }
     }
 }

@@ -22,16 +22,16 @@ public class BattleUI : MonoBehaviour
         Singleton<AudioManager>.Instance.PlaySound(overSound, 1f);
         _resultPanel.Open();
         // Read the stored best before overwriting, so the message shows the previous record.
-        int hisScore = PlayerPrefs.GetInt("GameHisScore", 0);
+        int bestScore = PlayerPrefs.GetInt("GameHisScore", 0);
         // A tie does not count as a new record.
-        if (score > hisScore)
+        if (score > bestScore)
         {
             PlayerPrefs.SetInt("GameHisScore", score);
-            _resultPanel.descLabel.text = string.Format(string.Format("<b>恭喜打破历史记录！</b>\n本次分数：{0}\n历史最高：{1}", score, hisScore));
+            _resultPanel.descLabel.text = string.Format("<b>恭喜打破历史记录！</b>\n本次分数：{0}\n历史最高：{1}", score, bestScore);
         }
         else
         { 
-            _resultPanel.descLabel.text = string.Format(string.Format("本次分数：{0}\n历史最高：{1}", score, hisScore));
+            _resultPanel.descLabel.text = string.Format("本次分数：{0}\n历史最高：{1}", score, bestScore);
         }
     }
 }
